@@ -1,0 +1,33 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+
+namespace LORVIVIO.TechArt.LodShaderSwap
+{
+    public class ObservableObject : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SetAndNotify<T>(ref T field, T value, Expression<Func<T>> property)
+        {
+            // Reference comparison: boxed value types like bool are never reference-equal, so
+            // setting the same bool value still raises a change notification.
+            if (!object.ReferenceEquals(field, value))
+            {
+                field = value;
+                this.OnPropertyChanged(property);
+            }
+        }
+
+        protected virtual void OnPropertyChanged<T>(Expression<Func<T>> changedProperty)
+        {
+            if (this.PropertyChanged != null)
+            {
+                // The lambda body must be a plain member access such as () => Name; any other
+                // expression makes this cast throw.
+                String memberName = ((MemberExpression)changedProperty.Body).Member.Name;
+                this.PropertyChanged(this, new PropertyChangedEventArgs(memberName));
+            }
+        }
+    }
+}
