@@ -7,12 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml;
-using LORVIVIO.Editor.Controls.Dock;
-using LORVIVIO.Editor.Controls.Dock.Docking;
-using LORVIVIO.Editor.Controls.Dock.FloatingWindows;
-using LORVIVIO.Editor.Controls.Dock.Views;
 using System.Xml.Serialization;
-using LORVIVIO.Editor.Controls.Dock.PropertyWindow;
 using LORVIVIO.Base.Configuration;
 using ManagedServices;
 using LORVIVIO.Editor.Controls;
@@ -37,6 +32,9 @@ namespace HeightMapMesher
         private TextBox _containerTag = new TextBox();
 
         private Dictionary<String, String> _gridContainerLookup = new Dictionary<string, string>();
+
+        // Grid keys kept by Store Selection for Restore Selection.
+        private List<Point> _storedTileSelection = new List<Point>();
 
         /// <summary>
         /// Indexed by x + 4 in buildGridContainerLookup, so grid column 0 reads "E". With 32
@@ -258,11 +256,16 @@ namespace HeightMapMesher
 
         private void RestoreTileSelection_Click(object sender, RoutedEventArgs e)
         {            
-                
+            ClearGrid();
+            foreach (Point gridTile in _storedTileSelection)
+            {
+                createGridTile((int)gridTile.X, (int)gridTile.Y);
+            }
         }
 
         private void StoreTileSelection_Click(object sender, RoutedEventArgs e)
         {
+            _storedTileSelection = DataModel.ActiveGrid.Keys.ToList();
         }
 
         private void ProcessButton_Click(object sender, RoutedEventArgs e)
@@ -296,7 +299,7 @@ namespace HeightMapMesher
 
         private void CreateTexturesButton_Click(object sender, RoutedEventArgs e)
         {
-
+            MaxscriptSDK.ExecuteMaxscriptCommand("HeightMapMesherUI.CreateTextures()");
         }
 
         private void DoMaterialIDProjection_Checked(object sender, RoutedEventArgs e)

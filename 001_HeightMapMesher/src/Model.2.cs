@@ -11,14 +11,11 @@ namespace HeightMapMesher
     /// Model -- document model for the height map mesher.
     /// Encapsulates the data model.
     /// </summary>
-    public class Model : INotifyPropertyChanged
+    public partial class Model : INotifyPropertyChanged
     {
         #region Properties & Associated Member Data
         //Contains all of the image data
         private ObservableCollection<MapImage> _maps;
-
-        //Contains all of the 'active' grid tiles
-        private Dictionary<System.Windows.Point, Rectangle> _activeGrid;
 
         public ObservableCollection<MapImage> Maps
         {
@@ -26,14 +23,6 @@ namespace HeightMapMesher
             // Replacing the whole collection through this setter raises no change notification.
             get { return _maps; }
             set { _maps = value; }
-        }
-
-        public Dictionary<System.Windows.Point, Rectangle> ActiveGrid
-        {
-            // The key is the tile's grid position and the value is the shape drawn for it. Each
-            // grid position can hold only one shape.
-            get { return _activeGrid; }
-            set { _activeGrid = value; }
         }
 
         public Uri ReferenceImagePath

@@ -22,7 +22,7 @@ namespace LORVIVIO.TechArt.cs_ResourcePrep
             get { return true; }
         }
 
-        protected override string AuthorEmailAddress
+        public override string AuthorEmailAddress
         {
             get { return "*Default_Tech_Art@studio.example"; }
         }

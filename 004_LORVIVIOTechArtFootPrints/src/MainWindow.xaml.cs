@@ -1,6 +1,5 @@
 using ManagedServices;
 using LORVIVIO.Editor.Controls;
-using LORVIVIO.Editor.Controls.Commands;
 using LORVIVIO.Editor.Controls.TechArt;
 using System;
 using System.Windows;

@@ -1,6 +1,5 @@
 using LORVIVIO.Editor;
 using LORVIVIO.Editor.Controls;
-using LORVIVIO.Editor.View;
 using System;
 using System.Windows;
 using System.Windows.Markup;
@@ -12,7 +11,7 @@ namespace LORVIVIO.TechArt.Globals_Tracker
     {
         public override string UniqueName { get { return "WTF_Globals_Tracker"; } }
         protected override bool MakeLayoutPersistent { get { return true; } }
-        protected override string AuthorEmailAddress { get { return "*Default_Tech_Art@company.example"; } }
+        public override string AuthorEmailAddress { get { return "*Default_Tech_Art@company.example"; } }
 
         [STAThread]
         public static void Main()

@@ -1,6 +1,5 @@
 using LORVIVIO.Editor;
 using LORVIVIO.Editor.Controls;
-using LORVIVIO.Editor.View;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -9,10 +9,10 @@ using System.Windows.Controls.Primitives;
 namespace LORVIVIO.TechArt.LodShaderSwap
 {
     /// <summary>
-    /// MainVM does not declare INotifyPropertyChanged, so WPF bindings will not listen to its
-    /// PropertyChanged event.
+    /// MainVM declares INotifyPropertyChanged, so WPF bindings listen to its PropertyChanged
+    /// event.
     /// </summary>
-    public class MainVM
+    public class MainVM : System.ComponentModel.INotifyPropertyChanged
     {
         private int _LodType;
 
