@@ -14,10 +14,9 @@ namespace LORVIVIO.TechArt.Tests
         private static readonly string[] Columns = { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P",
             "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "AA", "AB", "AC", "AD", "AE", "AF" };
 
-        [Theory]
-        [InlineData(24)]
-        [InlineData(28)]
-        public void ShippedSettingsHoldATileForEveryLookupKey(int divisionsX)
+        // 28 columns, the most the lookup's letters allow, cover the default 24 as well.
+        [Fact]
+        public void ShippedSettingsHoldATileForEveryLookupKey()
         {
             string path = ConfigFactory.CreateConfig().ToolsRoot + "/wildwest/etc/config/maps/HMM_Settings.xml";
             HMMData data;
@@ -28,7 +27,7 @@ namespace LORVIVIO.TechArt.Tests
             HMMDataMapData map = (HMMDataMapData)data.Items.First(e => e.GetType() == typeof(HMMDataMapData));
             HashSet<string> keys = new HashSet<string>(map.TileSet.SelectMany(t => t.Tile).Select(t => t.PositionX + "/" + t.PositionY));
 
-            for (int x = 0; x < divisionsX; x++)
+            for (int x = 0; x < 28; x++)
             {
                 for (int y = 0; y < 24; y++)
                 {
