@@ -134,11 +134,11 @@ namespace HeightMapMesher
         
         private void Grid_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Point position = e.GetPosition(this);
+            Point position = e.GetPosition(gridCanvas);
             // For example, a 512-wide canvas with DivisionsX of 4 gives 128 per tile, so X = 300
-            // becomes column 2.
-            int gridX = (int)Math.Floor( position.X / (gridCanvas.Width / DataModel.DivisionsX));
-            int gridY = (int)Math.Floor( position.Y / (gridCanvas.Height / (DataModel.DivisionsY-1))); //remove 1 to get 5x5 grid
+            // becomes the 1-based column 3 that createGridTile draws.
+            int gridX = (int)Math.Floor( position.X / (gridCanvas.Width / DataModel.DivisionsX)) + 1;
+            int gridY = (int)Math.Floor( position.Y / (gridCanvas.Height / DataModel.DivisionsY)) + 1;
 
             Point gridTile = new Point(gridX, gridY);
 
@@ -164,7 +164,7 @@ namespace HeightMapMesher
             // Coordinates here are 1-based. With width 512 and DivisionsX of 4, gridX = 1 draws at
             // 0 and gridX = 3 draws at 256.
             double posX = gridCanvas.Width / DataModel.DivisionsX * (gridX - 1);
-            double posY = gridCanvas.Width / DataModel.DivisionsX * (gridY - 1);
+            double posY = gridCanvas.Height / DataModel.DivisionsY * (gridY - 1);
 
             var rect = new Rectangle();
             var gb = new SolidColorBrush();
@@ -293,8 +293,12 @@ namespace HeightMapMesher
 
         private void Divisions_ValueChanged(object sender, SpinnerValueChangedEventArgs<long> e)
         {
-           // Existing tile coordinates belong to the old grid size, so the selection is dropped.
+           // Existing tile coordinates belong to the old grid size, so the selection and the
+           // stored one are dropped, and new tiles take the new size.
            ClearGrid();
+           _storedTileSelection.Clear();
+           DataModel.UITileSizeX = DataModel.CanvasWidth / DataModel.DivisionsX;
+           DataModel.UITileSizeY = DataModel.CanvasHeight / DataModel.DivisionsY;
         }
 
         private void CreateTexturesButton_Click(object sender, RoutedEventArgs e)
