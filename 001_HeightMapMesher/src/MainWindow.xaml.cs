@@ -297,6 +297,9 @@ namespace HeightMapMesher
            // stored one are dropped, and new tiles take the new size.
            ClearGrid();
            _storedTileSelection.Clear();
+           // The binding writes the new count to the model only after this event, so it is
+           // written now, before the tile sizes are read from the model.
+           ((RsIntegerSpinner)sender).GetBindingExpression(RsIntegerSpinner.ValueProperty).UpdateSource();
            DataModel.UITileSizeX = DataModel.CanvasWidth / DataModel.DivisionsX;
            DataModel.UITileSizeY = DataModel.CanvasHeight / DataModel.DivisionsY;
         }

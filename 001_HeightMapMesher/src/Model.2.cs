@@ -34,7 +34,7 @@ namespace HeightMapMesher
             set
             {
                 this.referenceImagePath = value;
-                OnPropertyChanged("referenceImagePath");
+                OnPropertyChanged("ReferenceImagePath");
             }
         }
 
@@ -47,7 +47,7 @@ namespace HeightMapMesher
             set
             {
                 this.heightMapImagePath = value;
-                OnPropertyChanged("heightMapImagePath");
+                OnPropertyChanged("HeightMapImagePath");
             }
         }
 
@@ -126,7 +126,7 @@ namespace HeightMapMesher
                 // divisionsX field takes its starting value. DivisionsY has no such link and
                 // always starts at 24.
                 HeightMapMesher.Properties.Settings.Default.DivisionsX = value;
-                OnPropertyChanged("divisionsX");
+                OnPropertyChanged("DivisionsX");
             }
         }
         
@@ -139,7 +139,7 @@ namespace HeightMapMesher
             set
             {
                 this.divisionsY = value;
-                OnPropertyChanged("divisionsY");
+                OnPropertyChanged("DivisionsY");
             }
         }
 
@@ -152,7 +152,7 @@ namespace HeightMapMesher
             set
             {
                 this.lodLevel = value;
-                OnPropertyChanged("lodLevel");
+                OnPropertyChanged("LODLevel");
             }
         }
         
@@ -165,7 +165,7 @@ namespace HeightMapMesher
             set
             {
                 this.subLODLevel = value;
-                OnPropertyChanged("subLODLevel");
+                OnPropertyChanged("SubLODLevel");
             }
         }
 
@@ -178,7 +178,7 @@ namespace HeightMapMesher
             set
             {
                 this.heightmapStrength = value;
-                OnPropertyChanged("heightmapStrength");
+                OnPropertyChanged("HeightMapStrength");
             }
         }
 
@@ -191,7 +191,7 @@ namespace HeightMapMesher
             set
             {
                 this.heightMapPXScale = value;
-                OnPropertyChanged("heightMapPXScale");
+                OnPropertyChanged("HeightMapPXScale");
             }
         }
 
@@ -205,7 +205,7 @@ namespace HeightMapMesher
             set
             {
                 this.worldOriginX = value;
-                OnPropertyChanged("worldOriginX");
+                OnPropertyChanged("WorldOriginX");
             }
         }
 
@@ -219,7 +219,7 @@ namespace HeightMapMesher
             set
             {
                 this.worldOriginY = value;
-                OnPropertyChanged("worldOriginY");
+                OnPropertyChanged("WorldOriginY");
             }
         }
 
@@ -233,7 +233,7 @@ namespace HeightMapMesher
             set
             {
                 this.mapOffsetX = value;
-                OnPropertyChanged("mapOffsetX");
+                OnPropertyChanged("MapOffsetX");
             }
         }
 
@@ -247,7 +247,7 @@ namespace HeightMapMesher
             set
             {
                 this.mapOffsetY = value;
-                OnPropertyChanged("mapOffsetY");
+                OnPropertyChanged("MapOffsetY");
             }
         }
 
@@ -261,7 +261,7 @@ namespace HeightMapMesher
             set
             {
                 this.mapOffsetZ = value;
-                OnPropertyChanged("mapOffsetZ");
+                OnPropertyChanged("MapOffsetZ");
             }
         }
 
@@ -275,7 +275,7 @@ namespace HeightMapMesher
             set
             {
                 this.doHD = value;
-                OnPropertyChanged("doHD");
+                OnPropertyChanged("DoHD");
             }
         }
         
@@ -289,7 +289,7 @@ namespace HeightMapMesher
             set
             {
                 this.doObjs = value;
-                OnPropertyChanged("doObjs");
+                OnPropertyChanged("DoObjs");
             }
         }
 
@@ -307,7 +307,7 @@ namespace HeightMapMesher
             set
             {
                 this.decimateHDAmount = value;
-                OnPropertyChanged("decimateHDAmount");
+                OnPropertyChanged("DecimateHDAmount");
             }
         }
 
@@ -321,7 +321,7 @@ namespace HeightMapMesher
             set
             {
                 this.doDecimateHD = value;
-                OnPropertyChanged("doDecimateHD");
+                OnPropertyChanged("DoDecimateHD");
             }
         }
 
@@ -335,7 +335,7 @@ namespace HeightMapMesher
             set
             {
                 this.doLODs = value;
-                OnPropertyChanged("doLODs");
+                OnPropertyChanged("DoLODs");
             }
         }
 
@@ -352,7 +352,7 @@ namespace HeightMapMesher
             set
             {
                 this.decimateLODAmount = value;
-                OnPropertyChanged("decimateLODAmount");
+                OnPropertyChanged("DecimateLODAmount");
             }
         }
 
@@ -366,7 +366,7 @@ namespace HeightMapMesher
             set
             {
                 this.doDecimateLOD = value;
-                OnPropertyChanged("doDecimateLOD");
+                OnPropertyChanged("DoDecimateLOD");
             }
         }
 
@@ -380,7 +380,7 @@ namespace HeightMapMesher
             set
             {
                 this.doLODObjs = value;
-                OnPropertyChanged("doLODObjs");
+                OnPropertyChanged("DoLODObjs");
             }
         }
 
@@ -394,7 +394,7 @@ namespace HeightMapMesher
             set
             {
                 this.doTextures = value;
-                OnPropertyChanged("doTextures");
+                OnPropertyChanged("DoTextures");
             }
         }
 
@@ -411,7 +411,7 @@ namespace HeightMapMesher
             set
             {
                 this.defaultTextureExtension = value;
-                OnPropertyChanged("defaultTextureExtension");
+                OnPropertyChanged("DefaultTextureExtension");
             }
         }
 
@@ -425,7 +425,7 @@ namespace HeightMapMesher
             set
             {
                 this.doOverwriteTextures = value;
-                OnPropertyChanged("doOverwriteTextures");
+                OnPropertyChanged("DoOverwriteTextures");
             }
         }
 
@@ -439,7 +439,7 @@ namespace HeightMapMesher
             set
             {
                 this.doMaterials = value;
-                OnPropertyChanged("doMaterials");
+                OnPropertyChanged("DoMaterials");
             }
         }
 
@@ -453,7 +453,7 @@ namespace HeightMapMesher
             set
             {
                 this.doMaterialIDProjection = value;
-                OnPropertyChanged("doMaterialIDProjection");
+                OnPropertyChanged("DoMaterialIDProjection");
             }
         }
 
@@ -467,7 +467,7 @@ namespace HeightMapMesher
             set
             {
                 this.doMaterialIDBlending = value;
-                OnPropertyChanged("doMaterialIDBlending");
+                OnPropertyChanged("DoMaterialIDBlending");
             }
         }
 
@@ -481,7 +481,7 @@ namespace HeightMapMesher
             set
             {
                 this.materialIDPath = value;
-                OnPropertyChanged("materialIDPath");
+                OnPropertyChanged("MaterialIDPath");
             }
         }
 
@@ -495,7 +495,7 @@ namespace HeightMapMesher
             set
             {
                 this.doCollision = value;
-                OnPropertyChanged("doCollision");
+                OnPropertyChanged("DoCollision");
             }
         }
 
@@ -509,7 +509,7 @@ namespace HeightMapMesher
             set
             {
                 this.doContainers = value;
-                OnPropertyChanged("doContainers");
+                OnPropertyChanged("DoContainers");
             }
         }
 
@@ -523,7 +523,7 @@ namespace HeightMapMesher
             set
             {
                 this.doOverWriteContainerContents = value;
-                OnPropertyChanged("doOverWriteContainerContents");
+                OnPropertyChanged("DoOverWriteContainerContents");
             }
         }
 
@@ -541,7 +541,7 @@ namespace HeightMapMesher
             set
             {
                 this.outputTexturePath = value;
-                OnPropertyChanged("outputTexturePath");
+                OnPropertyChanged("OutputTexturePath");
             }
         }
 
@@ -555,7 +555,7 @@ namespace HeightMapMesher
             set
             {
                 this.objOutputPath = value;
-                OnPropertyChanged("objOutputPath");
+                OnPropertyChanged("OBJOutputPath");
             }
         }
 
