@@ -10,6 +10,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
     using System.Windows.Media;
     using System.Windows;
     using System.Diagnostics;
+    using System.Globalization;
     using LORVIVIO.Editor;
     using System.Drawing;
     using System.Drawing.Imaging;
@@ -64,7 +65,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             get
             {
                 List<string> previewImages = m_LoadedFromXMLFeatureNameHashSet.Values.ToList();
-                // Returns null when the XML file is missing, and AddRange then throws.
+                // Empty when the XML file is missing.
                 List<string> previewLineImages = PreviewLineBitmapFromXML();
                 previewImages.AddRange(previewLineImages);
                 return previewImages.ToArray();
@@ -242,14 +243,12 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
         public bool AddFeatureObject(string objectName)
         {
-            // Substring(0, 4) throws for names shorter than four characters, so each name must
-            // have at least four.
-            if (objectName.Substring(0, 4).ToLower() == "line")
+            if (objectName.ToLower().StartsWith("line"))
             {
                 return false;
             }
 
-            if (objectName.Substring(0, 4).ToLower() == "skip")
+            if (objectName.ToLower().StartsWith("skip"))
             {
                 return false;
             }
@@ -295,8 +294,8 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
             foreach (XElement decal in decals)
             {
-                // A missing attribute throws here, and float.Parse below uses the current culture,
-                // so a comma-decimal locale reads "0.5" differently.
+                // A missing attribute throws here; float.Parse below reads the invariant decimals
+                // that CreateXML writes, whatever the current culture.
                 string name = decal.Attribute("Name").Value;
                 string uMin = decal.Attribute("uMin").Value;
                 string uMax = decal.Attribute("uMax").Value;
@@ -317,11 +316,11 @@ namespace LORVIVIO.TechArt.DecalPlacer
                     LineObject lineObject = new LineObject(readableName, 
                         shaderType, 
                         previewImage, 
-                        float.Parse(uMin),
-                        float.Parse(uMax),
-                        float.Parse(vMin),
-                        float.Parse(vMax),
-                        float.Parse(width));
+                        float.Parse(uMin, CultureInfo.InvariantCulture),
+                        float.Parse(uMax, CultureInfo.InvariantCulture),
+                        float.Parse(vMin, CultureInfo.InvariantCulture),
+                        float.Parse(vMax, CultureInfo.InvariantCulture),
+                        float.Parse(width, CultureInfo.InvariantCulture));
 
                     foreach (XElement shader in shaders)
                     {
@@ -437,7 +436,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
         {
             if (!File.Exists(this.XmlPath))
             {
-                return null;
+                return new List<string>();
             }
 
             XDocument document = XDocument.Load(XmlPath);
@@ -510,9 +509,9 @@ namespace LORVIVIO.TechArt.DecalPlacer
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.FileName = "cmd.exe";
             process.StartInfo.Arguments = "/c P4 sync \"" + path + "\"";
-            // Process.Start does not wait, so sync, add and edit may run in any order relative to
-            // the save below.
+            // Each command is waited for, so sync, add and edit run in order around the save below.
             process.Start();
+            process.WaitForExit();
 
             if (File.Exists(path))
             {
@@ -524,8 +523,11 @@ namespace LORVIVIO.TechArt.DecalPlacer
             croppedImage.Save(path, ImageFormat.Bmp);
             process.StartInfo.Arguments = "/c P4 add \"" + path + "\"";
             process.Start();
+            process.WaitForExit();
             process.StartInfo.Arguments = "/c P4 edit \"" + path + "\"";
             process.Start();
+            process.WaitForExit();
+            process.Dispose();
             croppedImage.Dispose();
         }
 
@@ -563,6 +565,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             process.StartInfo.FileName = "cmd.exe";
             process.StartInfo.Arguments = "/c P4 sync \"" + path + "\"";
             process.Start();
+            process.WaitForExit();
 
             if (File.Exists(path))
             {
@@ -572,8 +575,11 @@ namespace LORVIVIO.TechArt.DecalPlacer
             croppedImage.Save(path, ImageFormat.Bmp);
             process.StartInfo.Arguments = "/c P4 add \"" + path + "\"";
             process.Start();
+            process.WaitForExit();
             process.StartInfo.Arguments = "/c P4 edit \"" + path + "\"";
             process.Start();
+            process.WaitForExit();
+            process.Dispose();
             croppedImage.Dispose();
         }
 
@@ -650,9 +656,12 @@ namespace LORVIVIO.TechArt.DecalPlacer
             process.StartInfo.FileName = "cmd.exe";
             process.StartInfo.Arguments = "/c P4 sync \"" + savePath + "\"";
             process.Start();
+            process.WaitForExit();
             process.StartInfo.Arguments = "/c P4 edit \"" + savePath + "\"";
             process.Start();
-            // The save may run before the edit command has made the file writable.
+            // The edit command has made the file writable before the save.
+            process.WaitForExit();
+            process.Dispose();
             document.Save(savePath);
         }
 
