@@ -1,5 +1,6 @@
 using LORVIVIO.Editor;
 using System;
+using System.Globalization;
 
 namespace LORVIVIO.TechArt.FootPrints
 {
@@ -21,13 +22,13 @@ namespace LORVIVIO.TechArt.FootPrints
         }
 
         /// <summary>
-        /// Uses current-culture parsing and throws on empty or non-numeric text, so a bad preset
-        /// value aborts the whole file read.
+        /// Reads the settings file's invariant decimals and throws on empty or non-numeric text, so
+        /// a bad preset value aborts the whole file read.
         /// </summary>
         public DoubleMinMax(string min, string max)
         {
-            Min = Double.Parse(min);
-            Max = Double.Parse(max);
+            Min = Double.Parse(min, CultureInfo.InvariantCulture);
+            Max = Double.Parse(max, CultureInfo.InvariantCulture);
         }
 
         double _Min;

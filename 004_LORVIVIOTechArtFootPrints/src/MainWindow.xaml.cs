@@ -2,6 +2,7 @@ using ManagedServices;
 using LORVIVIO.Editor.Controls;
 using LORVIVIO.Editor.Controls.TechArt;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -93,7 +94,7 @@ namespace LORVIVIO.TechArt.FootPrints
                             {
                                 // Fails for DoubleMinMax-typed properties, since a plain string
                                 // cannot convert to that class.
-                                field.SetValue(preset, Convert.ChangeType(value, field.PropertyType), null);
+                                field.SetValue(preset, Convert.ChangeType(value, field.PropertyType, CultureInfo.InvariantCulture), null);
                             }
 
 
@@ -134,16 +135,18 @@ namespace LORVIVIO.TechArt.FootPrints
             // The Tag holds the preset id, used directly as a list index.
             FootPrintPreset preset = DataModel.Presets[(int)(sender as RsMenuItem).Tag];
             // Only these fields are copied; spline position, side offset and ground offset keep
-            // their current values.
-            DataModel.StrideLength = preset.StrideLength;
-            DataModel.StrideWidth = preset.StrideWidth;
-            DataModel.PrintLength = preset.PrintLength;
-            DataModel.PrintWidth = preset.PrintWidth;
+            // their current values. Ranges are copied, so edits in the window leave the preset as
+            // loaded, and a range the preset omits keeps its current value.
+            Func<DoubleMinMax, DoubleMinMax, DoubleMinMax> copy = (range, current) => range == null ? current : new DoubleMinMax(range.Min, range.Max);
+            DataModel.StrideLength = copy(preset.StrideLength, DataModel.StrideLength);
+            DataModel.StrideWidth = copy(preset.StrideWidth, DataModel.StrideWidth);
+            DataModel.PrintLength = copy(preset.PrintLength, DataModel.PrintLength);
+            DataModel.PrintWidth = copy(preset.PrintWidth, DataModel.PrintWidth);
             DataModel.FeetCountIdx = preset.FeetCountIdx;
             DataModel.BackFootOffset = preset.BackFootOffset;
-            DataModel.Random_PrintZ = preset.Random_PrintZ;
-            DataModel.PrintDivisions = preset.PrintDivisions;
-            DataModel.PrintTaper = preset.PrintTaper;
+            DataModel.Random_PrintZ = copy(preset.Random_PrintZ, DataModel.Random_PrintZ);
+            DataModel.PrintDivisions = copy(preset.PrintDivisions, DataModel.PrintDivisions);
+            DataModel.PrintTaper = copy(preset.PrintTaper, DataModel.PrintTaper);
         }
 
         public void menu_presets()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using LORVIVIO.TechArt.FootPrints;
 using Xunit;
 
@@ -16,6 +17,18 @@ namespace LORVIVIO.TechArt.Tests
             DoubleMinMax fromText = new DoubleMinMax("0.5", "2.3456");
             Assert.Equal(0.5, fromText.Min);
             Assert.Equal(2.35, fromText.Max);
+
+            // The settings file's dotted decimals read the same where the culture writes a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(2.35, new DoubleMinMax("0.5", "2.3456").Max);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
