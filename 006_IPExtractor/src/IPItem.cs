@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -51,9 +52,9 @@ namespace IPExtractor
                 // Treats each InstMat as a tab-separated 4x4 row-major matrix; elements 3, 7 and
                 // 11 are the translation column, so at least 12 fields are needed or indexing
                 // throws.
-                pos[0] = Convert.ToSingle(matBits[3]);
-                pos[1] = Convert.ToSingle(matBits[7]);
-                pos[2] = Convert.ToSingle(matBits[11]);
+                pos[0] = Convert.ToSingle(matBits[3], CultureInfo.InvariantCulture);
+                pos[1] = Convert.ToSingle(matBits[7], CultureInfo.InvariantCulture);
+                pos[2] = Convert.ToSingle(matBits[11], CultureInfo.InvariantCulture);
                 output.Add(pos);
             }
             return output;

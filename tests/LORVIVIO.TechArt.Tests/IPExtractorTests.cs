@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using IPExtractor;
 using Xunit;
@@ -35,6 +36,18 @@ namespace LORVIVIO.TechArt.Tests
             Assert.Equal(new[] { new[] { 1, 2, 3 }, new[] { -4, 5, 0 } }, items[0].GetPositions());
             Assert.Empty(items[0].GetPropPositions());
             Assert.Equal(new[] { new[] { 7.5f, -2f, 0.25f } }, items[1].GetPropPositions());
+
+            // The file's dotted decimals read the same where the culture writes a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { new[] { 7.5f, -2f, 0.25f } }, items[1].GetPropPositions());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
