@@ -80,9 +80,9 @@ namespace LORVIVIO.TechArt.ToolsUsage
             if (ids.Count() == 0)
             {
                 AddUserName(userName);
-                // The new user is inserted before the lookup repeats; if the insert fails
-                // silently, this recursion never ends.
-                var newId = GetUsernameID(userName);
+                // The new user is inserted before the lookup is read once more; if the insert
+                // failed silently, First() throws as the other lookups do.
+                var newId = userNameAdapter.GetData().Where(item => item.username == userName).Select(item => item.ID).First();
 
                 return newId;
             }
