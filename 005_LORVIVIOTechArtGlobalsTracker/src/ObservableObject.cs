@@ -62,7 +62,7 @@ namespace LORVIVIO.TechArt.Globals_Tracker
         /// <param name="property">A lambda expression representing the property that has a new value.</param>
         protected virtual void SetAndNotify<T>(ref T field, T value, Expression<Func<T>> property)
         {
-            if (!object.ReferenceEquals(field, value))
+            if (!EqualityComparer<T>.Default.Equals(field, value))
             {
                 field = value;
                 OnPropertyChanged(property);

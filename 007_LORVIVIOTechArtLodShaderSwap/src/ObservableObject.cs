@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
 
@@ -10,9 +11,7 @@ namespace LORVIVIO.TechArt.LodShaderSwap
 
         protected virtual void SetAndNotify<T>(ref T field, T value, Expression<Func<T>> property)
         {
-            // Reference comparison: boxed value types like bool are never reference-equal, so
-            // setting the same bool value still raises a change notification.
-            if (!object.ReferenceEquals(field, value))
+            if (!EqualityComparer<T>.Default.Equals(field, value))
             {
                 field = value;
                 this.OnPropertyChanged(property);
