@@ -110,9 +110,8 @@ namespace HeightMapMesher
                     var tile = tiles.Where(t => t.PositionX == columnKey &&
                                                    t.PositionY == rowKey).First();
 
-                    var val = tile.ContainerName;
                     // The indexer overwrites any earlier entry with the same key.
-                    _gridContainerLookup[lookupkey] = val;
+                    _gridContainerLookup[lookupkey] = tile.ContainerName;
                 }
             }
         }

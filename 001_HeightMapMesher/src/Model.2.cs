@@ -648,9 +648,7 @@ namespace HeightMapMesher
         {
             // The comparison is ordinal and case-sensitive. If several maps share a name, the
             // first one added wins. An unknown name gives null, so callers must check the result.
-            MapImage resultMap = Maps.FirstOrDefault(s => s.Name == mapKey);
-
-            return resultMap;
+            return Maps.FirstOrDefault(s => s.Name == mapKey);
         }
 
         #endregion Constructor(s)

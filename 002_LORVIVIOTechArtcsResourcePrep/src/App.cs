@@ -40,9 +40,7 @@ namespace LORVIVIO.TechArt.cs_ResourcePrep
 
         protected override Window CreateMainWindow()
         {
-            MainWindow window = new MainWindow();
-
-            return window;
+            return new MainWindow();
         }
     }
 }

@@ -26,8 +26,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
         protected override Window CreateMainWindow()
         {
-            MainWindow mainWindow = new MainWindow();
-            return mainWindow;
+            return new MainWindow();
         }
 
         public override string AuthorEmailAddress

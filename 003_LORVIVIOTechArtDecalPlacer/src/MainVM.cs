@@ -498,8 +498,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
         public void CreateFeaturePreviewImage(float maxX, float maxY, float minX, float minY, string objectName, string diffuseTexturePath)
         {
             Bitmap croppedImage = this.CropBitmap(maxX, maxY, minX, minY, diffuseTexturePath);
-            string saveDirectory = m_XmlSaveDirectory;  
-            string path = Path.Combine(saveDirectory, objectName + ".bmp");
+            string path = Path.Combine(m_XmlSaveDirectory, objectName + ".bmp");
             // Dictionary.Add throws for a name that is already pending; callers check
             // CanFeatureObjectBeAdded first.
             this.m_ToBeSavedFeatureNameHashSet.Add(objectName, path);
@@ -547,8 +546,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             }
 
             Bitmap croppedImage = this.CropBitmap(uMax, vMax, uMin, vMin, diffuseTexturePath);
-            string saveDirectory = m_XmlSaveDirectory;
-            string path = Path.Combine(saveDirectory, objectName + ".bmp");
+            string path = Path.Combine(m_XmlSaveDirectory, objectName + ".bmp");
 
             LineDetail lineDetail = new LineDetail();
             lineDetail.uMax = uMax;

@@ -25,8 +25,7 @@ namespace LORVIVIO.TechArt.FootPrints
 
         protected override Window CreateMainWindow()
         {
-            MainWindow win = new MainWindow();
-            return win;
+            return new MainWindow();
         }
 
         public override string AuthorEmailAddress

@@ -27,8 +27,7 @@ namespace LORVIVIO.TechArt.Globals_Tracker
         protected override Window CreateMainWindow()
         {
             // This window is the single main window; closing it ends the application.
-            MainWindow window = new MainWindow();
-            return window;
+            return new MainWindow();
         }
     }
 }

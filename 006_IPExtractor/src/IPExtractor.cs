@@ -63,9 +63,7 @@ namespace IPExtractor
                 colour = e.Descendants("Color").First().Attribute("Value").Value.ToString()
             });
 
-            var definitionsList = definitions.ToList();
-
-            foreach (var def in definitionsList)
+            foreach (var def in definitions.ToList())
             {
                 // Indexer assignment lets a later definition with the same name overwrite an
                 // earlier colour instead of throwing.

@@ -36,8 +36,7 @@ namespace LORVIVIO.TechArt.LodShaderSwap
 
         protected override Window CreateMainWindow()
         {
-            MainWindow main = new MainWindow();
-            return main;
+            return new MainWindow();
         }
 
         /// <summary>
@@ -45,7 +44,6 @@ namespace LORVIVIO.TechArt.LodShaderSwap
         /// </summary>
         protected override async Task OnMainWindowShown(Window mainWindow)
         {
-            bool showDialog = true;
         }
     }
 }

@@ -52,9 +52,7 @@ namespace LORVIVIO.TechArt.MassCalculator
         protected override System.Windows.Window CreateMainWindow()
         {
           // Each call builds a fresh window with its own view model and empty lists.
-          MainWindow mainWindow = new MainWindow();
-
-          return mainWindow;
+          return new MainWindow();
         }
         #endregion // StartupShutdown Overrides
     }

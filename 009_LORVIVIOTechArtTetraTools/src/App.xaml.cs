@@ -30,8 +30,7 @@ namespace LORVIVIO.TechArt.TetraTools
         /// </summary>
         protected override Window CreateMainWindow()
         {
-            MainWindow mainWIndow = new MainWindow();
-            return mainWIndow;
+            return new MainWindow();
         }
         #endregion // Creation (RsApplication Override)
         public override string AuthorEmailAddress

@@ -82,9 +82,7 @@ namespace LORVIVIO.TechArt.ToolsUsage
                 AddUserName(userName);
                 // The new user is inserted before the lookup is read once more; if the insert
                 // failed silently, First() throws as the other lookups do.
-                var newId = userNameAdapter.GetData().Where(item => item.username == userName).Select(item => item.ID).First();
-
-                return newId;
+                return userNameAdapter.GetData().Where(item => item.username == userName).Select(item => item.ID).First();
             }
             else
             {
@@ -128,7 +126,7 @@ namespace LORVIVIO.TechArt.ToolsUsage
             {
                 // Only the insert is guarded; a failure here writes a console message and does not
                 // reach the caller.
-                int k = toolUsageAdapter.Insert(toolName, toolPath, usernameID, userTypeID, locationID, projectID, timeStamp);
+                toolUsageAdapter.Insert(toolName, toolPath, usernameID, userTypeID, locationID, projectID, timeStamp);
 
 
             }
