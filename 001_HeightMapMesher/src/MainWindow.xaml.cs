@@ -75,7 +75,7 @@ namespace HeightMapMesher
 
             // Must run before buildGridContainerLookup, which reads _configData. A missing or
             // malformed file throws out of the constructor.
-            LoadDefaultSettings(@_configPath);
+            LoadDefaultSettings(_configPath);
             
             buildGridContainerLookup();
         }

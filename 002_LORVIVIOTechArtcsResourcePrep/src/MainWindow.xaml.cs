@@ -78,7 +78,7 @@ namespace LORVIVIO.TechArt.cs_ResourcePrep
         {
             // IsChecked is a nullable bool; only an explicit true sends true, while unchecked or
             // indeterminate sends false.
-            if (cb_Int.IsChecked == true && (bool)cb_Int.IsChecked) { MaxscriptSDK.ExecuteMaxscriptCommand("ImportMapAssets true"); }
+            if (cb_Int.IsChecked == true) { MaxscriptSDK.ExecuteMaxscriptCommand("ImportMapAssets true"); }
             else { MaxscriptSDK.ExecuteMaxscriptCommand("ImportMapAssets false"); }
         }
 

@@ -257,7 +257,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             // later lookups by name compare readable forms.
             if (this.m_LoadedFromXMLFeatureNameHashSet.ContainsKey(objectName))
             {
-                if (File.Exists((this.m_LoadedFromXMLFeatureNameHashSet[objectName])))
+                if (File.Exists(this.m_LoadedFromXMLFeatureNameHashSet[objectName]))
                 {
                     BitmapImage previewImage = this.CreateScaleBitmapImage(m_LoadedFromXMLFeatureNameHashSet[objectName]);
                     string readableName = MakeStringReadable(objectName);
@@ -616,7 +616,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
         public void CreateXML(string savePath)
         {
             XElement decalPresets = new XElement("Decal_Presets");
-            XDocument document = new XDocument(new Object[] { (decalPresets) });
+            XDocument document = new XDocument(decalPresets);
 
             decalPresets.Add
             (

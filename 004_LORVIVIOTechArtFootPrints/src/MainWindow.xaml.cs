@@ -50,7 +50,7 @@ namespace LORVIVIO.TechArt.FootPrints
                 // check for errors
                 if (hasError)
                 {
-                    System.Windows.MessageBox.Show(CMD.ToString(), "WPF To Maxscript Error", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    System.Windows.MessageBox.Show(CMD, "WPF To Maxscript Error", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 }
             }
         }

@@ -62,14 +62,14 @@ namespace LORVIVIO.TechArt.Globals_Tracker
         public void UpdateFilteredList()
         {
             // Sort GlobalList Alphabetically
-            var mySortedList = GlobalList.Select(i => i).OrderBy(i => i).ToList();
+            var sortedList = GlobalList.OrderBy(i => i).ToList();
 
             // The sorted copy must be taken before this Clear, because clearing empties the very
             // collection it was built from.
             GlobalList.Clear();
             FilteredList.Clear();
 
-            foreach (var item in mySortedList)
+            foreach (var item in sortedList)
             {
                 GlobalList.Add(item);
             }

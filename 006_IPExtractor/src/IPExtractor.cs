@@ -59,8 +59,8 @@ namespace IPExtractor
             // ToList throws.
             var definitions = doc.Descendants("Definition").Select(e => new
             {
-                name = e.Attribute("Name").Value.ToString(),
-                colour = e.Descendants("Color").First().Attribute("Value").Value.ToString()
+                name = e.Attribute("Name").Value,
+                colour = e.Descendants("Color").First().Attribute("Value").Value
             });
 
             foreach (var def in definitions.ToList())

@@ -111,7 +111,7 @@ namespace LORVIVIO.TechArt.TetraTools
 
             // Fires when the binding first sets SelectedIndex as well as on user picks, so rows
             // can send this edit on load.
-            MaxCMD("rexMat_edit #type " + rexMat.MaterialNameIdx + " " + rexMat.Id + "");
+            MaxCMD("rexMat_edit #type " + rexMat.MaterialNameIdx + " " + rexMat.Id);
         }
 
         private void rexMat_Name_TextChanged(object sender, TextChangedEventArgs e)
@@ -124,7 +124,7 @@ namespace LORVIVIO.TechArt.TetraTools
 
             // Runs on every keystroke because Name updates on PropertyChanged; each one sends a
             // full rename command.
-            MaxCMD("rexMat_edit #name \"" + safeName + "\" " + rexMat.Id + "");
+            MaxCMD("rexMat_edit #name \"" + safeName + "\" " + rexMat.Id);
         }
         #endregion
 
