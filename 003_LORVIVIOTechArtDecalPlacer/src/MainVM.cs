@@ -24,9 +24,9 @@ namespace LORVIVIO.TechArt.DecalPlacer
         /// Maps each raw feature name from the XML to its preview image path; the first entry wins
         /// when names repeat.
         /// </summary>
-        private Dictionary<string, string> m_LoadedFromXMLFeatureNameHashSet = null;
-        private Dictionary<string, string> m_ToBeSavedFeatureNameHashSet = null;
-        private Dictionary<string, LineDetail> m_ToBeSavedLineNameHashSet = null;
+        private Dictionary<string, string> m_LoadedFromXMLFeaturePreviewPaths = null;
+        private Dictionary<string, string> m_ToBeSavedFeaturePreviewPaths = null;
+        private Dictionary<string, LineDetail> m_ToBeSavedLineDetails = null;
         private string m_DefaultTargetSurfaceName = "Set Target Surface";
         private int m_ButtonClick = 0;
         private List<LineObject> m_LineObjectList = null;
@@ -56,7 +56,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
         {
             get
             {
-                return m_LoadedFromXMLFeatureNameHashSet.Keys.ToArray();
+                return m_LoadedFromXMLFeaturePreviewPaths.Keys.ToArray();
             }
         }
 
@@ -64,7 +64,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
         {
             get
             {
-                List<string> previewImages = m_LoadedFromXMLFeatureNameHashSet.Values.ToList();
+                List<string> previewImages = m_LoadedFromXMLFeaturePreviewPaths.Values.ToList();
                 // Empty when the XML file is missing.
                 List<string> previewLineImages = PreviewLineBitmapFromXML();
                 previewImages.AddRange(previewLineImages);
@@ -209,9 +209,9 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
         public MainVM(Window window)
         {
-            this.m_LoadedFromXMLFeatureNameHashSet = new Dictionary<string, string>();
-            this.m_ToBeSavedFeatureNameHashSet = new Dictionary<string, string>();
-            this.m_ToBeSavedLineNameHashSet = new Dictionary<string, LineDetail>();
+            this.m_LoadedFromXMLFeaturePreviewPaths = new Dictionary<string, string>();
+            this.m_ToBeSavedFeaturePreviewPaths = new Dictionary<string, string>();
+            this.m_ToBeSavedLineDetails = new Dictionary<string, LineDetail>();
             this.m_FeatureObjectList = new List<FeatureObject>();
             this.FilteredFeatureObjectList = new ObservableCollection<FeatureObject>();
             this.m_LineObjectList = new List<LineObject>();
@@ -255,11 +255,11 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
             // The raw name is the lookup key, but the stored object keeps only the readable form;
             // later lookups by name compare readable forms.
-            if (this.m_LoadedFromXMLFeatureNameHashSet.ContainsKey(objectName))
+            if (this.m_LoadedFromXMLFeaturePreviewPaths.ContainsKey(objectName))
             {
-                if (File.Exists(this.m_LoadedFromXMLFeatureNameHashSet[objectName]))
+                if (File.Exists(this.m_LoadedFromXMLFeaturePreviewPaths[objectName]))
                 {
-                    BitmapImage previewImage = this.CreateScaleBitmapImage(m_LoadedFromXMLFeatureNameHashSet[objectName]);
+                    BitmapImage previewImage = this.CreateScaleBitmapImage(m_LoadedFromXMLFeaturePreviewPaths[objectName]);
                     string readableName = MakeStringReadable(objectName);
                     FeatureObject featureObject = new FeatureObject(readableName, previewImage);
                     m_FeatureObjectList.Add(featureObject);
@@ -415,7 +415,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
             // The dictionary is cleared only after the file is found, so a missing path keeps the
             // old entries.
-            this.m_LoadedFromXMLFeatureNameHashSet.Clear();
+            this.m_LoadedFromXMLFeaturePreviewPaths.Clear();
 
             XDocument document = XDocument.Load(XmlPath);
             IEnumerable<XElement> features = document.Descendants("Features");
@@ -425,9 +425,9 @@ namespace LORVIVIO.TechArt.DecalPlacer
             {
                 string name = decal.Attribute("Name").Value;
                 string previewPath = decal.Descendants("PreviewImage").ElementAt(0).Value;
-                if (!this.m_LoadedFromXMLFeatureNameHashSet.ContainsKey(name))
+                if (!this.m_LoadedFromXMLFeaturePreviewPaths.ContainsKey(name))
                 {
-                    this.m_LoadedFromXMLFeatureNameHashSet.Add(name, previewPath);
+                    this.m_LoadedFromXMLFeaturePreviewPaths.Add(name, previewPath);
                 }
             }
         }
@@ -485,12 +485,12 @@ namespace LORVIVIO.TechArt.DecalPlacer
         /// </summary>
         public void Start(string xmlSaveDirectory)
         {
-            this.m_ToBeSavedFeatureNameHashSet.Clear();
-            foreach(LineDetail i in this.m_ToBeSavedLineNameHashSet.Values)
+            this.m_ToBeSavedFeaturePreviewPaths.Clear();
+            foreach(LineDetail i in this.m_ToBeSavedLineDetails.Values)
             {
                 if(i.TextureDetail != null) i.TextureDetail.Clear();
             }
-            this.m_ToBeSavedLineNameHashSet.Clear();
+            this.m_ToBeSavedLineDetails.Clear();
             System.IO.Directory.CreateDirectory(xmlSaveDirectory);
             m_XmlSaveDirectory = xmlSaveDirectory;
         }
@@ -501,7 +501,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             string path = Path.Combine(m_XmlSaveDirectory, objectName + ".bmp");
             // Dictionary.Add throws for a name that is already pending; callers check
             // CanFeatureObjectBeAdded first.
-            this.m_ToBeSavedFeatureNameHashSet.Add(objectName, path);
+            this.m_ToBeSavedFeaturePreviewPaths.Add(objectName, path);
 
             Process process = new System.Diagnostics.Process();
             process.StartInfo.UseShellExecute = false;
@@ -555,7 +555,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             lineDetail.vMin = vMin;
             lineDetail.Width = width;
             lineDetail.PreviewPath = path;
-            this.m_ToBeSavedLineNameHashSet.Add(objectName, lineDetail);
+            this.m_ToBeSavedLineDetails.Add(objectName, lineDetail);
           
             Process process = new System.Diagnostics.Process();
             process.StartInfo.UseShellExecute = false;
@@ -583,7 +583,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
         public void AddTexture(string objectName, string textureType, string texturePath)
         {
-            LineDetail lineDetail = m_ToBeSavedLineNameHashSet[objectName];
+            LineDetail lineDetail = m_ToBeSavedLineDetails[objectName];
             if (lineDetail.TextureDetail == null)
             {
                 lineDetail.TextureDetail = new Dictionary<string, string>();
@@ -596,18 +596,18 @@ namespace LORVIVIO.TechArt.DecalPlacer
 
         public void SetShaderType(string objectName, string shaderType)
         {
-            LineDetail lineDetail = m_ToBeSavedLineNameHashSet[objectName];
+            LineDetail lineDetail = m_ToBeSavedLineDetails[objectName];
             lineDetail.ShaderType = shaderType;
         }
 
         public bool CanFeatureObjectBeAdded(string objectName)
         {
-            return (!this.m_ToBeSavedFeatureNameHashSet.ContainsKey(objectName));
+            return (!this.m_ToBeSavedFeaturePreviewPaths.ContainsKey(objectName));
         }
 
         public bool CanLineObjectBeAdded(string objectName)
         {
-            return (!this.m_ToBeSavedLineNameHashSet.ContainsKey(objectName));
+            return (!this.m_ToBeSavedLineDetails.ContainsKey(objectName));
         }
 
         /// <summary>
@@ -621,7 +621,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             decalPresets.Add
             (
                 new XElement("Features",
-                    from feature in this.m_ToBeSavedFeatureNameHashSet
+                    from feature in this.m_ToBeSavedFeaturePreviewPaths
                     select new XElement("Decal",
                         new XAttribute("Name", feature.Key),
                         new XElement("PreviewImage", feature.Value)
@@ -630,7 +630,7 @@ namespace LORVIVIO.TechArt.DecalPlacer
             );
 
             XElement lines = new XElement("Lines");
-            foreach (KeyValuePair<string, LineDetail> key in this.m_ToBeSavedLineNameHashSet)
+            foreach (KeyValuePair<string, LineDetail> key in this.m_ToBeSavedLineDetails)
             {
                 XElement decal = new XElement("Decal",
                     new XAttribute("Name", key.Key),

@@ -24,32 +24,29 @@ namespace LORVIVIO.TechArt.Globals_Tracker
             // loop retries with the newer list, so no subscriber is lost.
             add
             {
-                PropertyChangedEventHandler propertyChanged = this._propertyChangedListeners;
-                PropertyChangedEventHandler propertyChanged2;
+                PropertyChangedEventHandler listeners = this._propertyChangedListeners;
+                PropertyChangedEventHandler previousListeners;
                 do
                 {
-                    propertyChanged2 = propertyChanged;
-                    PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)Delegate.Combine(propertyChanged2, value);
-                    propertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propertyChangedListeners, value2, propertyChanged2);
+                    previousListeners = listeners;
+                    PropertyChangedEventHandler newListeners = (PropertyChangedEventHandler)Delegate.Combine(previousListeners, value);
+                    listeners = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propertyChangedListeners, newListeners, previousListeners);
                 }
-                while (propertyChanged != propertyChanged2);
+                while (listeners != previousListeners);
             }
             // Same retry loop as add. Removing a handler that was never added leaves the list
             // unchanged.
             remove
             {
-                PropertyChangedEventHandler propertyChanged = this._propertyChangedListeners;
-                PropertyChangedEventHandler propertyChanged2;
+                PropertyChangedEventHandler listeners = this._propertyChangedListeners;
+                PropertyChangedEventHandler previousListeners;
                 do
                 {
-                    propertyChanged2 = propertyChanged;
-
-
-
-                    PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)Delegate.Remove(propertyChanged2, value);
-                    propertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propertyChangedListeners, value2, propertyChanged2);
+                    previousListeners = listeners;
+                    PropertyChangedEventHandler newListeners = (PropertyChangedEventHandler)Delegate.Remove(previousListeners, value);
+                    listeners = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this._propertyChangedListeners, newListeners, previousListeners);
                 }
-                while (propertyChanged != propertyChanged2);
+                while (listeners != previousListeners);
             }
         }
 

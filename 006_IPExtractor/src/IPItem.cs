@@ -12,13 +12,13 @@ namespace IPExtractor
         public IEnumerable<XElement> batchAABB { get; set; }
         public IEnumerable<XElement> instanceList { get; set; }
 
-        public float[] GetBounds(string minormax)
+        public float[] GetBounds(string minOrMax)
         {
             float[] bounds = new float[3];
             
 
             // Any argument other than "min" or "max" returns a zeroed array, not an error.
-            switch (minormax)
+            switch (minOrMax)
             {
                 case "min":
                     // Searches every BatchAABB element, so if more than one has min or max
@@ -63,17 +63,17 @@ namespace IPExtractor
         public List<int[]> GetPositions()
         {
             List<int[]> output = new List<int[]>();
-            var instMat = instanceList.Descendants("Position").Select(e => e.Value);
-            foreach (var pos in instMat)
+            var positions = instanceList.Descendants("Position").Select(e => e.Value);
+            foreach (var pos in positions)
             {
                 var posBits = pos.Split('\t');
-                var poso = new int[3];
+                var position = new int[3];
                 // Each Position must hold three tab-separated whole numbers; decimal text makes
                 // Convert.ToInt32 throw.
-                poso[0] = Convert.ToInt32(posBits[0]);
-                poso[1] = Convert.ToInt32(posBits[1]);
-                poso[2] = Convert.ToInt32(posBits[2]);
-                output.Add(poso);
+                position[0] = Convert.ToInt32(posBits[0]);
+                position[1] = Convert.ToInt32(posBits[1]);
+                position[2] = Convert.ToInt32(posBits[2]);
+                output.Add(position);
             }
             return output;
         }

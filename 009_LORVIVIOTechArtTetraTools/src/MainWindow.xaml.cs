@@ -61,12 +61,12 @@ namespace LORVIVIO.TechArt.TetraTools
         {
             MaxCMD("processHoudiniMesh()");
         }
-        private void noneEle_import_Click(object sender, RoutedEventArgs e)
+        private void nodeEle_import_Click(object sender, RoutedEventArgs e)
         {
             MaxCMD("importNodeEle()");
         }
 
-        private void noneEle_export_Click(object sender, RoutedEventArgs e)
+        private void nodeEle_export_Click(object sender, RoutedEventArgs e)
         {
             MaxCMD("exportNodeEle()");
         }
@@ -82,8 +82,6 @@ namespace LORVIVIO.TechArt.TetraTools
 
         private void RexMat_Set_Click(object sender, RoutedEventArgs e)
         {
-
-
             MaxCMD("rexMat_cmd #set " + ToRex(sender).Id);
         }
 

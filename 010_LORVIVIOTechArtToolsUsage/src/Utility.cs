@@ -60,8 +60,8 @@ namespace LORVIVIO.TechArt.ToolsUsage
 
         private int GetLocationID(string location)
         {
-            var LocationTable = locationAdapter.GetData();
-            var locationRows = LocationTable.Where(item => item.location == location);
+            var locationTable = locationAdapter.GetData();
+            var locationRows = locationTable.Where(item => item.location == location);
 
             var ids = locationRows.Select(item => item.ID);
 
